@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component adds no behaviour.
+/// </summary>
+public class Btn_Win : MonoBehaviour {
+    void Start() {
+    }
+    void Update() {
+    }
+}
