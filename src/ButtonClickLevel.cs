@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp;
 using UnityEngine.UI;
 
 public class ButtonClickLevel : MonoBehaviour

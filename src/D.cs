@@ -13,7 +13,15 @@ public class D
     [Conditional("DEBUG_LEVEL_WARN")]
     [Conditional("DEBUG_LEVEL_ERROR")]    
     public static void log(object format, params object[] paramList)
-    {            
+    {
+        if (format is String)
+        {
+            UnityEngine.Debug.Log(string.Format(format as string, paramList));
+        }
+        else
+        {
+            UnityEngine.Debug.Log(format);
+        }
     }
 
     [Conditional("DEBUG_LEVEL_WARN")]

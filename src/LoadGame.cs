@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using VGLibEditor;
 
 public class LoadGame : MonoBehaviour
 {

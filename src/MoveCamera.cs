@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using VGLibEditor;
 using System.Collections.Generic;
 
 public class MoveCamera : MonoBehaviour

@@ -76,6 +76,8 @@ public class VGLib : MonoBehaviour {
 		InitAdmob ();
 		StartCoroutine (GetFullScreen ());
 		StartCoroutine (GetMoreApp ());
+		StartCoroutine (GetRateUrl ());
+		StartCoroutine (GetFreeCoin ());
 		try{
 			GA.StartSession();
 		}catch{}
@@ -137,6 +139,9 @@ public class VGLib : MonoBehaviour {
 				}
 
 				PlayerPrefs.SetString ("timereward", dataInfo.daily_reward.time);
+				smartMoreApps = dataInfo.smartMoreApps;
+				lstBanner = dataInfo.lstBanner;
+				lstFullScreen = dataInfo.lstFullScreen;
 			} else {
 				finishLoadedAds += 1;
 			}

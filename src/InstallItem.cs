@@ -1,0 +1,5 @@
+[System.Serializable]
+public class InstallItem {
+	public string installUrl;
+	public int coin;
+}

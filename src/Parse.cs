@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+public class Parse {
+	public DataInfo GetFullScreen(string text) {
+		try {
+			return JObject.Parse(text).ToObject<DataInfo>();
+		} catch {
+			return null;
+		}
+	}
+
+	public List<MoreVo> GetMoreApp(string text) {
+		try {
+			List<MoreVo> list = JsonConvert.DeserializeObject<List<MoreVo>>(text);
+			if (list != null) {
+				return list;
+			}
+		} catch {}
+		return new List<MoreVo>();
+	}
+
+	public string GetRateUrl(string text) {
+		try {
+			return (string)JObject.Parse(text)["url"];
+		} catch {
+			return null;
+		}
+	}
+
+	public List<InstallItem> GetInstallApp(string text, ref RewardInfo rewardInfo, ref string extraData) {
+		try {
+			JObject json = JObject.Parse(text);
+			List<InstallItem> list = json["installApp"] != null ? json["installApp"].ToObject<List<InstallItem>>() : null;
+			RewardInfo info = json["rewardInfo"] != null ? json["rewardInfo"].ToObject<RewardInfo>() : rewardInfo;
+			string extra = json["extraData"] != null ? (string)json["extraData"] : extraData;
+			rewardInfo = info;
+			extraData = extra;
+			return list ?? new List<InstallItem>();
+		} catch {
+			return new List<InstallItem>();
+		}
+	}
+}

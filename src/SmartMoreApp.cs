@@ -1,0 +1,5 @@
+[System.Serializable]
+public class SmartMoreApp {
+	public string url;
+	public string image;
+}

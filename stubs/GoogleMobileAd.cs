@@ -1,0 +1,84 @@
+// Stand-in for the Google Mobile Ads plugin (not the real one), written from this project's calls.
+// Loads answer on a later frame: they fill unless AdStandIn.NoFill is set. Showing an
+// interstitial fires opened, then closed.
+using System;
+using UnityEngine;
+
+public enum GADBannerSize { BANNER, SMART_BANNER }
+
+public enum GoogleGender { Unknown, Male, Female }
+
+public enum AndroidMonth { JANUARY, FEBRUARY, MARCH, APRIL, MAY, JUNE, JULY, AUGUST, SEPTEMBER, OCTOBER, NOVEMBER, DECEMBER }
+
+public static class GoogleMobileAd {
+	public static event Action OnInterstitialOpened, OnInterstitialClosed, OnInterstitialFailedLoading;
+	public static bool IsInited { get; private set; }
+	public static bool IsInterstitialReady { get; private set; }
+
+	public static void Init() {
+		IsInited = true;
+	}
+
+	public static void SetGender(GoogleGender gender) {
+	}
+
+	public static void AddKeyword(string keyword) {
+	}
+
+	public static void SetBirthday(int year, AndroidMonth month, int day) {
+	}
+
+	public static void TagForChildDirectedTreatment(bool tagForChildDirectedTreatment) {
+	}
+
+	public static GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, GADBannerSize size) {
+		var banner = new GoogleMobileAdBanner();
+		Engine.Later(banner.Answer, 0);
+		return banner;
+	}
+
+	public static void LoadInterstitialAd() {
+		Engine.Later(() => {
+			if (!AdStandIn.NoFill) IsInterstitialReady = true;
+			else if (OnInterstitialFailedLoading != null) OnInterstitialFailedLoading();
+		}, 0);
+	}
+
+	public static void ShowInterstitialAd() {
+		if (!IsInterstitialReady) return;
+		IsInterstitialReady = false;
+		Debug.Log("Admob interstitial shown");
+		if (OnInterstitialOpened != null) OnInterstitialOpened();
+		if (OnInterstitialClosed != null) OnInterstitialClosed();
+	}
+
+	internal static void Reset() {
+		IsInited = IsInterstitialReady = false;
+		OnInterstitialOpened = OnInterstitialClosed = OnInterstitialFailedLoading = null;
+	}
+}
+
+public class GoogleMobileAdBanner {
+	public event Action<GoogleMobileAdBanner> OnLoadedAction, OnFailedLoadingAction;
+	public bool IsLoaded { get; private set; }
+	public bool IsOnScreen { get; private set; }
+
+	internal void Answer() {
+		if (AdStandIn.NoFill) {
+			if (OnFailedLoadingAction != null) OnFailedLoadingAction(this);
+			return;
+		}
+		IsLoaded = true;
+		if (OnLoadedAction != null) OnLoadedAction(this);
+	}
+
+	public void Show() {
+		IsOnScreen = true;
+		Debug.Log("Admob banner shown");
+	}
+
+	public void Hide() {
+		IsOnScreen = false;
+		Debug.Log("Admob banner hidden");
+	}
+}
