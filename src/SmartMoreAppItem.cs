@@ -22,7 +22,7 @@ public class SmartMoreAppItem : MonoBehaviour {
 
 	IEnumerator LoadIcon(string URL) {
 		if(URL.LastIndexOf('.') != URL.Length - 4) {
-			URL = null;
+			yield break;
 		}
 		WWW imgurl = new WWW (URL);
 		yield return imgurl;

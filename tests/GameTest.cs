@@ -10,7 +10,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public abstract class GameTest {
-	protected static readonly AdServer Server = AdServer.Start(0);
+	protected static AdServer Server = AdServer.Start(0);
 	protected static readonly List<string> Log = new List<string>();
 
 	static GameTest() {
