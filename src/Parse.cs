@@ -32,12 +32,11 @@ public class Parse {
 	public List<InstallItem> GetInstallApp(string text, ref RewardInfo rewardInfo, ref string extraData) {
 		try {
 			JObject json = JObject.Parse(text);
-			List<InstallItem> list = json["installApp"] != null ? json["installApp"].ToObject<List<InstallItem>>() : null;
-			RewardInfo info = json["rewardInfo"] != null ? json["rewardInfo"].ToObject<RewardInfo>() : rewardInfo;
-			string extra = json["extraData"] != null ? (string)json["extraData"] : extraData;
+			List<InstallItem> list = json["installApp"].ToObject<List<InstallItem>>();
+			RewardInfo info = json["rewardInfo"].ToObject<RewardInfo>();
+			extraData = (string)json["extraData"];
 			rewardInfo = info;
-			extraData = extra;
-			return list ?? new List<InstallItem>();
+			return list;
 		} catch {
 			return new List<InstallItem>();
 		}

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 namespace AudienceNetwork {
-	public enum AdSize { BANNER_HEIGHT_50, BANNER_HEIGHT_90 }
+	public enum AdSize { BANNER_HEIGHT_50 }
 
 	public static class AdSettings {
 		public static void AddTestDevice(string deviceID) {

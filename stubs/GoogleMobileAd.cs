@@ -4,11 +4,11 @@
 using System;
 using UnityEngine;
 
-public enum GADBannerSize { BANNER, SMART_BANNER }
+public enum GADBannerSize { BANNER }
 
-public enum GoogleGender { Unknown, Male, Female }
+public enum GoogleGender { Male }
 
-public enum AndroidMonth { JANUARY, FEBRUARY, MARCH, APRIL, MAY, JUNE, JULY, AUGUST, SEPTEMBER, OCTOBER, NOVEMBER, DECEMBER }
+public enum AndroidMonth { MARCH = 3 }
 
 public static class GoogleMobileAd {
 	public static event Action OnInterstitialOpened, OnInterstitialClosed, OnInterstitialFailedLoading;

@@ -20,7 +20,7 @@ namespace UnityEngine {
 	public class Texture2D : Object {
 		public int width, height;
 
-		public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGBA32, bool mipmap = true) {
+		public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGB24, bool mipmap = false) {
 			this.width = width;
 			this.height = height;
 		}
@@ -36,10 +36,9 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture;
-		public Rect rect;
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { texture = texture, name = texture.name };
 		}
 	}
 

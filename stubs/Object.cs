@@ -49,11 +49,7 @@ namespace UnityEngine {
 
 		static Object Copy(Object original, Vector3? position) {
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			var go = original as GameObject;
-			if (go != null) return Engine.Clone(go, position);
-			var c = (Component)original;
-			var copy = Engine.Clone(c.gameObject, position);
-			return copy.components[c.gameObject.components.IndexOf(c)];
+			return Engine.Clone((GameObject)original, position);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object {
@@ -174,14 +170,8 @@ namespace UnityEngine {
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-		public string tag { get { return gameObject.tag; } }
-
 		public T GetComponent<T>() {
 			return gameObject.GetComponent<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null) {
-			gameObject.SendMessage(methodName, value);
 		}
 	}
 

@@ -9,9 +9,6 @@ namespace UnityEngine {
 			this.x = x; this.y = y; this.z = z;
 		}
 
-		public Vector3(float x, float y) : this(x, y, 0) {
-		}
-
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
@@ -27,10 +24,6 @@ namespace UnityEngine {
 
 		public Vector2(float x, float y) {
 			this.x = x; this.y = y;
-		}
-
-		public override string ToString() {
-			return string.Format("({0:F2}, {1:F2})", x, y);
 		}
 	}
 
@@ -48,7 +41,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int RoundToInt(float f) {
-			return (int)Math.Round(f, MidpointRounding.ToEven);
+			return (int)Math.Round(f);
 		}
 	}
 
@@ -66,13 +59,13 @@ namespace UnityEngine {
 
 	public enum KeyCode { None = 0, Escape = 27 }
 
-	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+	public enum DeviceOrientation { Portrait, LandscapeLeft, LandscapeRight }
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Warning, Log, Exception }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { LowerCenter }
 
-	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum TextureFormat { RGB24 }
 }

@@ -6,7 +6,7 @@ using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeOutExpo, easeOutCirc, easeInCirc, easeOutBounce }
+	public enum EaseType { easeOutExpo, easeOutCirc, easeInCirc, easeOutBounce }
 
 	bool scale, running;
 	Vector3 from, to;
@@ -64,7 +64,6 @@ public class iTween : MonoBehaviour {
 
 	float Ease(float t) {
 		switch (ease) {
-			case EaseType.easeOutExpo: return 1f - (float)Math.Pow(2, -10 * t);
 			case EaseType.easeOutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
 			case EaseType.easeInCirc: return 1f - (float)Math.Sqrt(1 - t * t);
 			case EaseType.easeOutBounce:
@@ -72,7 +71,7 @@ public class iTween : MonoBehaviour {
 				if (t < 2 / 2.75f) { t -= 1.5f / 2.75f; return 7.5625f * t * t + 0.75f; }
 				if (t < 2.5f / 2.75f) { t -= 2.25f / 2.75f; return 7.5625f * t * t + 0.9375f; }
 				t -= 2.625f / 2.75f; return 7.5625f * t * t + 0.984375f;
-			default: return t;
+			default: return 1f - (float)Math.Pow(2, -10 * t);
 		}
 	}
 }
