@@ -61,11 +61,13 @@ public class Item : MonoBehaviour {
 			image.sprite = sprite;
 			Destroy(transform.GetChild(1).gameObject);
 			www.Dispose();
+		} else {
+			www.Dispose();
 		}
 	}
 
 	string getLimit(string input,int limit){
-		if(input.Length >= limit){
+		if(input.Length > limit){
             int l = limit;
             return input.Substring(0,l) + "...";
         }

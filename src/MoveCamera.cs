@@ -37,8 +37,8 @@ public class MoveCamera : MonoBehaviour
 	{
 		if (Input.GetMouseButtonDown(0)&& LevelAdsController.isPopupLevelAds == false && until.DialogPopUp == false)
         {
-            // On press the camera is parented to pos after 0.05 s, so it follows pos while the
-            // drag moves it; release unparents it.
+            // On press the camera is parented to pos after 0.05 s if the button is still held, so
+            // it follows pos while the drag moves it; release unparents it.
             pos.transform.position = Camera.main.ScreenToViewportPoint (new Vector3 (0, Input.mousePosition.y, 0));
 			StartCoroutine (done ());
 
@@ -86,7 +86,10 @@ public class MoveCamera : MonoBehaviour
 	IEnumerator done()
 	{
 		yield return new WaitForSeconds (0.05f);
-		gameObject.transform.parent = pos.transform;
+		if (Input.GetMouseButton(0))
+		{
+			gameObject.transform.parent = pos.transform;
+		}
 	}
 
 

@@ -22,6 +22,7 @@ public class SmartMoreAppItem : MonoBehaviour {
 
 	IEnumerator LoadIcon(string URL) {
 		if(URL.LastIndexOf('.') != URL.Length - 4) {
+			SetSprite(icon);
 			yield break;
 		}
 		WWW imgurl = new WWW (URL);

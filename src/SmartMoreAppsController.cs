@@ -22,7 +22,7 @@ public class SmartMoreAppsController : MonoBehaviour {
 	}
 
 	private void LoadItemList(){
-		for(int i = 0; i < VGLib.vgLib.smartMoreApps.Count; i++){
+		for(int i = 0; i < VGLib.vgLib.smartMoreApps.Count && i < itemList.Count; i++){
 			itemList[i].appUrl = VGLib.vgLib.smartMoreApps[i].url;
 			itemList[i].imageUrl = VGLib.vgLib.smartMoreApps[i].image;
 			itemList[i].gameObject.SetActive(true);

@@ -46,7 +46,14 @@ public class VGAdsController : MonoBehaviour
                 CloseFullScreen();
                 break;
             case VGAdsController.HomeState.MOREAPP:
-                HideSmartMoreApps();
+                if (MoreApp.activeSelf)
+                {
+                    MoreAppHide();
+                }
+                else
+                {
+                    HideSmartMoreApps();
+                }
                 break;
             case VGAdsController.HomeState.NOTHING:
                 Application.Quit();

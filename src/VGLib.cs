@@ -156,7 +156,8 @@ public class VGLib : MonoBehaviour {
 
 	IEnumerator IELoadImageFullScreen(string URL) {
 		if(URL.LastIndexOf('.') != URL.Length - 4) {
-			URL = null;
+			finishLoadedAds++;
+			yield break;
 		}
 		WWW imgurl = new WWW (URL);
 		yield return imgurl;
@@ -170,7 +171,8 @@ public class VGLib : MonoBehaviour {
 
 	IEnumerator IELoadImageAndAddToList(string URL,Texture2D destination) {
 		if(URL.LastIndexOf('.') != URL.Length - 4) {
-			URL = null;
+			finishLoadedAds+=1;
+			yield break;
 		}
 		WWW imgurl = new WWW (URL);
 		yield return imgurl;
@@ -275,6 +277,9 @@ public class VGLib : MonoBehaviour {
 
 	public void RequestBannerAdmob() {
 		try {
+			if (banner != null) {
+				GoogleMobileAd.DestroyBanner(banner.id);
+			}
 			banner = GoogleMobileAd.CreateAdBanner(textAnchor, bannerSize);
 			banner.OnLoadedAction += OnLoadedAction;
 			banner.OnFailedLoadingAction += OnFailedLoadingAction;
@@ -314,6 +319,9 @@ public class VGLib : MonoBehaviour {
 	public void RequestBannerFB() {
 		try{
 			isRequestFBBanner = true;
+			if (adView) {
+				adView.Dispose();
+			}
 			adView = new AdView (fbBannerId, AdSize.BANNER_HEIGHT_50);
 			// Register the ad view's scene so you can receive ad callbacks.
 			adView.Register (this.gameObject);
@@ -336,7 +344,9 @@ public class VGLib : MonoBehaviour {
 				Debug.Log("Ad view clicked.");
 			};
 			
-			AdSettings.AddTestDevice(SystemInfo.deviceUniqueIdentifier);
+			if (Debug.isDebugBuild) {
+				AdSettings.AddTestDevice(SystemInfo.deviceUniqueIdentifier);
+			}
 			adView.LoadAd();
 		}catch(System.Exception e) {
 			Debug.Log("vg RequestFBBanner " + e.Message);
@@ -428,6 +438,9 @@ public class VGLib : MonoBehaviour {
 	public void RequestInterstitialFB() {
 		try{			
 			isLoadedFBInterstitial = false;
+			if (interstitialAdFB != null) {
+				interstitialAdFB.Dispose();
+			}
 			interstitialAdFB = new InterstitialAd(fbInterstitialId);
 			interstitialAdFB.Register(this.gameObject);
 			interstitialAdFB.InterstitialAdDidLoad = delegate() {
@@ -453,7 +466,9 @@ public class VGLib : MonoBehaviour {
 			interstitialAdFB.InterstitialAdDidClick = delegate() {
 				Debug.Log("Interstitial ad clicked.");
 			};
-			AdSettings.AddTestDevice(SystemInfo.deviceUniqueIdentifier);
+			if (Debug.isDebugBuild) {
+				AdSettings.AddTestDevice(SystemInfo.deviceUniqueIdentifier);
+			}
 			interstitialAdFB.LoadAd();
 		}catch(System.Exception e) {
 			Debug.Log("vg RequestInterstitialFB " + e.Message);

@@ -39,6 +39,7 @@ public class WWWTextureLoader : MonoBehaviour
 		{
 			OnLoad (null);
 		}
+		www.Dispose ();
 	}
 
 

@@ -2,6 +2,7 @@
 // Loads answer on a later frame: they fill unless AdStandIn.NoFill is set. Showing an
 // interstitial fires opened, then closed.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public enum GADBannerSize { BANNER }
@@ -14,6 +15,7 @@ public static class GoogleMobileAd {
 	public static event Action OnInterstitialOpened, OnInterstitialClosed, OnInterstitialFailedLoading;
 	public static bool IsInited { get; private set; }
 	public static bool IsInterstitialReady { get; private set; }
+	internal static readonly Dictionary<int, GoogleMobileAdBanner> banners = new Dictionary<int, GoogleMobileAdBanner>();
 
 	public static void Init() {
 		IsInited = true;
@@ -37,6 +39,13 @@ public static class GoogleMobileAd {
 		return banner;
 	}
 
+	public static void DestroyBanner(int id) {
+		GoogleMobileAdBanner banner;
+		if (!banners.TryGetValue(id, out banner)) return;
+		banners.Remove(id);
+		banner.destroyed = true;
+	}
+
 	public static void LoadInterstitialAd() {
 		Engine.Later(() => {
 			if (!AdStandIn.NoFill) IsInterstitialReady = true;
@@ -54,16 +63,25 @@ public static class GoogleMobileAd {
 
 	internal static void Reset() {
 		IsInited = IsInterstitialReady = false;
+		banners.Clear();
 		OnInterstitialOpened = OnInterstitialClosed = OnInterstitialFailedLoading = null;
 	}
 }
 
 public class GoogleMobileAdBanner {
+	static int lastId;
 	public event Action<GoogleMobileAdBanner> OnLoadedAction, OnFailedLoadingAction;
+	public readonly int id = ++lastId;
 	public bool IsLoaded { get; private set; }
 	public bool IsOnScreen { get; private set; }
+	internal bool destroyed;
+
+	internal GoogleMobileAdBanner() {
+		GoogleMobileAd.banners[id] = this;
+	}
 
 	internal void Answer() {
+		if (destroyed) return;
 		if (AdStandIn.NoFill) {
 			if (OnFailedLoadingAction != null) OnFailedLoadingAction(this);
 			return;

@@ -31,6 +31,9 @@ namespace UnityEngine {
 	}
 
 	public static class Debug {
+		// The stand-in runs as a release build.
+		public static bool isDebugBuild { get { return false; } }
+
 		public static void Log(object message) { Application.Emit(message, LogType.Log); }
 		public static void LogWarning(object message) { Application.Emit(message, LogType.Warning); }
 		public static void LogError(object message) { Application.Emit(message, LogType.Error); }

@@ -85,7 +85,7 @@ public class MenuTests : GameTest {
 		Assert.Equal(320, Get<Image>("FullImage").sprite.texture.width);
 		Host.Click("VGAdsController", "MoreAppShow");
 		Assert.True(Get("MoreApp").activeSelf);
-		Host.Click("VGAdsController", "MoreAppHide");
+		Host.Key(KeyCode.Escape);
 		Assert.False(Get("MoreApp").activeSelf);
 		Host.Key(KeyCode.Escape);
 		Assert.Null(Get("FullScreen"));
@@ -165,12 +165,13 @@ public class MenuTests : GameTest {
 	}
 
 	[Fact]
-	public void SmartItemWithBadIconUrlIsSkippedAndTheOthersLoad() {
+	public void SmartItemWithBadIconUrlShowsItsDownloadButtonWithoutIconAndTheOthersLoad() {
 		Open("Menu");
-		VGLib.vgLib.smartMoreApps[0].image = "http://ads.example/images/smart1";
+		VGLib.vgLib.smartMoreApps[0].image = "http://ads.example/images/smart1.jpeg";
 		Host.Click("VGAdsController", "ShowSmartMoreApps");
 		Assert.Null(Get<Image>("SmartIcon1").sprite);
-		Assert.False(Get("SmartDownload1").activeSelf);
+		Assert.True(Get("SmartDownload1").activeSelf);
+		Assert.False(Get("SmartLoading1").activeSelf);
 		Assert.True(Get("SmartDownload2").activeSelf);
 		NoScriptErrors();
 	}

@@ -1,5 +1,7 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +49,18 @@ public class VGLibTests : GameTest {
 	}
 
 	[Fact]
+	public void FullScreenImageUrlWithoutAThreeLetterExtensionIsCountedAndNotLoaded() {
+		Open("Menu");
+		var lib = VGLib.vgLib;
+		int loaded = lib.finishLoadedAds;
+		lib.FullSceenImage = null;
+		lib.StartCoroutine((IEnumerator)typeof(VGLib).GetMethod("IELoadImageFullScreen", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lib, new object[] { "http://ads.example/images/full.png?v=2" }));
+		Assert.Equal(loaded + 1, lib.finishLoadedAds);
+		Assert.Null(lib.FullSceenImage);
+		NoScriptErrors();
+	}
+
+	[Fact]
 	public void ParseOfTextThatIsNotJsonGivesNothing() {
 		var parse = new Parse();
 		var reward = new RewardInfo();
@@ -85,6 +99,7 @@ public class VGLibTests : GameTest {
 		Host.Wait(0.2f);
 		Assert.Equal(5, VGLib.vgLib.countRequestBanner);
 		Assert.Equal(2, Log.Count(l => l == "Ad view failed to load with error: No fill"));
+		Assert.DoesNotContain(Log, l => l.StartsWith("Audience Network test device"));
 		NoScriptErrors();
 	}
 
@@ -119,6 +134,7 @@ public class VGLibTests : GameTest {
 		Host.Click("VGLib", "RequestInterstitial");
 		Host.Wait(0.2f);
 		Assert.Equal(5, VGLib.vgLib.countRequestInterstitial);
+		Assert.DoesNotContain(Log, l => l.StartsWith("Audience Network test device"));
 		Host.Click("VGLib", "DestroyInterstitialFB");
 		Host.Click("VGLib", "DestroyBannerFB");
 		Assert.True(Logged("InterstitialAdTest was destroyed!"));
