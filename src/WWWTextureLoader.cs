@@ -20,14 +20,14 @@ public class WWWTextureLoader : MonoBehaviour
 	public void LoadTexture(string url)
 	{
 		_url = url;
-		StartCoroutine (LoadCoroutin ());
+		StartCoroutine (LoadCoroutine ());
 	}
 
 	/// <summary>
 	/// Listeners get null when the request fails, so every OnLoad handler must cope with a missing
 	/// texture.
 	/// </summary>
-	IEnumerator LoadCoroutin()
+	IEnumerator LoadCoroutine()
 	{
 		var www = new WWW (_url);
 		yield return www;
