@@ -68,8 +68,7 @@ public class Item : MonoBehaviour {
 
 	string getLimit(string input,int limit){
 		if(input.Length > limit){
-            int l = limit;
-            return input.Substring(0,l) + "...";
+            return input.Substring(0,limit) + "...";
         }
 		return input;
 	}

@@ -42,10 +42,10 @@ public class VGAdsController : MonoBehaviour
         // Back closes whichever promotion is open; with none open it quits the app.
         switch (State)
         {
-            case VGAdsController.HomeState.FULLSCREEN:
+            case HomeState.FULLSCREEN:
                 CloseFullScreen();
                 break;
-            case VGAdsController.HomeState.MOREAPP:
+            case HomeState.MOREAPP:
                 if (MoreApp.activeSelf)
                 {
                     MoreAppHide();
@@ -55,7 +55,7 @@ public class VGAdsController : MonoBehaviour
                     HideSmartMoreApps();
                 }
                 break;
-            case VGAdsController.HomeState.NOTHING:
+            case HomeState.NOTHING:
                 Application.Quit();
                 break;
             default:

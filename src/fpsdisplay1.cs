@@ -23,6 +23,6 @@ public class fpsdisplay1 : MonoBehaviour {
 	}
 	void Update () {
 		// Moves the average 10 percent toward each new frame time to smooth the display.
-		deltaTime += (Time.deltaTime - deltaTime) * 0.1f ;;
+		deltaTime += (Time.deltaTime - deltaTime) * 0.1f ;
 	}
 }
